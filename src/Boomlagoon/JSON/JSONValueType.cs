@@ -1,0 +1,15 @@
+/*
+ * Six kinds of JSON value: string, number, object, array, boolean and null.
+ */
+namespace Boomlagoon.JSON
+{
+    public enum JSONValueType
+    {
+        String,
+        Number,
+        Object,
+        Array,
+        Boolean,
+        Null
+    }
+}
