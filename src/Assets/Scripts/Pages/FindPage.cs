@@ -9,7 +9,6 @@
  */
 using System;
 using System.Collections.Generic;
-using Assets.FenvilorLib.Misc;
 using Assets.FenvilorLib.Unity3D.Application;
 using Assets.FenvilorLib.Unity3D.Pages;
 using Assets.FenvilorLib.Unity3D.StandardClassesExtended;

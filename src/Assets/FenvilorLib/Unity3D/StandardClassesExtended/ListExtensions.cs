@@ -1,0 +1,23 @@
+/*
+ * Shuffle puts a list's items in a random order in place (Fisher-Yates).
+ */
+using System.Collections.Generic;
+
+namespace Assets.FenvilorLib.Unity3D.StandardClassesExtended
+{
+    public static class ListExtensions
+    {
+        private static readonly System.Random Random = new System.Random();
+
+        public static void Shuffle<T>(this IList<T> list)
+        {
+            for (var i = list.Count - 1; i > 0; i--)
+            {
+                var j = Random.Next(i + 1);
+                var item = list[i];
+                list[i] = list[j];
+                list[j] = item;
+            }
+        }
+    }
+}
