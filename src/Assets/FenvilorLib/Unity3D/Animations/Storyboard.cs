@@ -5,44 +5,29 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
+using Assets.FenvilorLib.Unity3D.Timer;
 
 namespace Assets.FenvilorLib.Unity3D.Animations
 {
-    public class Storyboard : MonoBehaviour
+    public class Storyboard : FrameClock
     {
         public readonly List<Vector2Animation> Children = new List<Vector2Animation>();
 
-        private bool _running;
-        private TimeSpan _elapsed;
-
         public event EventHandler Completed;
 
-        public void Begin()
+        protected override void OnFrame()
         {
-            _elapsed = TimeSpan.Zero;
-            _running = true;
-        }
-
-        private void Update()
-        {
-            if (!_running)
-            {
-                return;
-            }
-
-            _elapsed += TimeSpan.FromSeconds(Time.deltaTime);
             foreach (var animation in Children)
             {
-                animation.Update(_elapsed);
+                animation.Update(Elapsed);
             }
 
-            if (Children.Any(a => _elapsed < a.Duration))
+            if (Children.Any(a => Elapsed < a.Duration))
             {
                 return;
             }
 
-            _running = false;
+            Stop();
             if (Completed != null)
             {
                 Completed(this, EventArgs.Empty);

@@ -3,41 +3,29 @@
  * starts counting again, a single one stops.
  */
 using System;
-using UnityEngine;
 
 namespace Assets.FenvilorLib.Unity3D.Timer
 {
-    public class DispatcherTimer : MonoBehaviour
+    public class DispatcherTimer : FrameClock
     {
         public TimeSpan Interval { get; set; }
         public bool IsLooped { get; set; }
 
-        private bool _running;
-        private TimeSpan _elapsed;
-
         public event EventHandler Tick;
 
-        public void Begin()
+        protected override void OnFrame()
         {
-            _elapsed = TimeSpan.Zero;
-            _running = true;
-        }
-
-        private void Update()
-        {
-            if (!_running)
+            if (Elapsed < Interval)
             {
                 return;
             }
 
-            _elapsed += TimeSpan.FromSeconds(Time.deltaTime);
-            if (_elapsed < Interval)
+            Elapsed = TimeSpan.Zero;
+            if (!IsLooped)
             {
-                return;
+                Stop();
             }
 
-            _elapsed = TimeSpan.Zero;
-            _running = IsLooped;
             if (Tick != null)
             {
                 Tick(this, EventArgs.Empty);
