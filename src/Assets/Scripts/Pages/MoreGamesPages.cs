@@ -16,9 +16,10 @@ namespace Assets.Scripts.Pages
         public override void OnNavigatedTo(object arg)
         {
             FlurryAgent.Instance.logEvent("Start More Games");
-            // Later arrivals keep the existing instance and return here.
+            // Later arrivals keep the existing instance and only run the base handler.
             if (_moreGames != null)
             {
+                base.OnNavigatedTo(arg);
                 return;
             }
 
